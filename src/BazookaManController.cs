@@ -1,0 +1,7 @@
+using UnityEngine;
+
+/// <summary>
+/// Marker component of bazooka enemies; a hit switches it off.
+/// </summary>
+public class BazookaManController : MonoBehaviour {
+}

@@ -1,0 +1,16 @@
+using UnityEngine;
+
+/// <summary>
+/// Stands in for the platform's in-app purchase store. No payment service exists here, so every
+/// purchase is answered "not paid"; only a test may set AnswerPaid to make it answer paid.
+/// </summary>
+public static class InAppStore {
+
+	// False unless a test sets it.
+	public static bool AnswerPaid = false;
+
+	public static bool Purchase (string productId) {
+		Debug.Log ("InAppStore: purchase of " + productId + " answered " + (AnswerPaid ? "paid" : "not paid"));
+		return AnswerPaid;
+	}
+}
