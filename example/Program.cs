@@ -25,6 +25,7 @@ public static class Program
 		Host.RegisterScene ("Gameplay", Scenes.Gameplay);
 		Host.RegisterScene ("Plugins", Scenes.Plugins);
 		Host.LoadScene ("MenuScene");
+		Host.Frame ();
 	}
 
 	// Runs one typed command; returns what `show` prints.
@@ -62,6 +63,7 @@ public static class Program
 			break;
 		case "scene":
 			Host.LoadScene (a [1]);
+			Host.Frame ();
 			break;
 		case "show":
 			return Show ();

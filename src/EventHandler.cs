@@ -386,7 +386,7 @@ public class EventHandler : MonoBehaviour
             SingeltonBase<SoundManager>.Instance.MuteSound();
 
         if (UserPrefs.isMusic)
-            SingeltonBase<SoundManager>.Instance.UnMuteSound();
+            SingeltonBase<SoundManager>.Instance.UnMuteMusic();
         else
             SingeltonBase<SoundManager>.Instance.MuteMusic();
 

@@ -378,6 +378,7 @@ public class MenuManager : SingeltonBase<MenuManager> {
 				temp = GameObject.FindWithTag("LevelSettings");
 				if (temp != null){
 					Destroy(temp);
+					GameManager.Instance.ChangeState(GameManager.Instance.GetPreviousGameState());
 				}
 				break;
 			case GameManager.GameState.OUTOFCOINS:

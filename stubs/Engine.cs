@@ -190,6 +190,7 @@ namespace UnityEngine
 		internal MonoBehaviour owner;
 		internal object waitingOn;
 		internal float resumeAt;
+		internal int yieldedFrame;
 		internal bool done;
 	}
 	public class YieldInstruction { }
@@ -247,6 +248,7 @@ namespace UnityEngine
 		public Transform root { get { return parentT == null ? this : parentT.root; } }
 		public int childCount { get { return children.Count; } }
 		public Transform GetChild (int i) { return children [i]; }
+		public void SetAsFirstSibling () { if (parentT != null) { parentT.children.Remove (this); parentT.children.Insert (0, this); } }
 		public IEnumerator GetEnumerator () { return children.ToList ().GetEnumerator (); }
 		public Transform Find (string path)
 		{
@@ -337,7 +339,7 @@ namespace UnityEngine
 		{
 			roots.Clear (); invokes.Clear (); pendingStart.Clear (); pendingDestroy.Clear (); routines.Clear ();
 			scenes.Clear (); pendingScene = -1; pendingOp = null; sceneIndex = -1; building = false;
-			openedUrls.Clear (); quitRequested = false;
+			openedUrls.Clear (); quitRequested = false; Debug.exceptions.Clear ();
 			Time.time = 0; Time.timeScale = 1; Time.frameCount = 0;
 			Input.Clear ();
 			Resources.cache.Clear ();
@@ -372,6 +374,9 @@ namespace UnityEngine
 			float dt = FrameTime * Time.timeScale;
 			Time.deltaTime = dt;
 			Time.frameCount++;
+			// A tap or event the host delivered between frames stands for one handled in the last
+			// frame's Update: what it destroyed is gone before this frame's Starts, as in Unity.
+			RunDestroys ();
 			RunStarts ();
 			if (dt > 0) {
 				ForEachBehaviour ("FixedUpdate");
@@ -384,7 +389,7 @@ namespace UnityEngine
 			ForEachBehaviour ("Update");
 			foreach (var c in AllComponents (false).ToArray ()) if (!c.destroyed) c.EngineFrame (dt);
 			RunInvokes ();
-			Resume (r => r.waitingOn == null || (r.waitingOn is WaitForSeconds && Time.time >= r.resumeAt - 1e-5f)
+			Resume (r => (r.waitingOn == null && r.yieldedFrame < Time.frameCount) || (r.waitingOn is WaitForSeconds && Time.time >= r.resumeAt - 1e-5f)
 				|| (r.waitingOn is AsyncOperation && ((AsyncOperation)r.waitingOn).done)
 				|| (r.waitingOn is Coroutine && ((Coroutine)r.waitingOn).done));
 			ForEachBehaviour ("LateUpdate");
@@ -534,6 +539,7 @@ namespace UnityEngine
 			object y = co.routine.Current;
 			if (y is IEnumerator) y = StartCoroutine (co.owner, (IEnumerator)y);
 			co.waitingOn = y;
+			co.yieldedFrame = Time.frameCount;
 			if (y is WaitForSeconds) co.resumeAt = Time.time + ((WaitForSeconds)y).seconds;
 		}
 		static void Resume (Func<Coroutine, bool> ready)
@@ -608,7 +614,8 @@ namespace UnityEngine
 		}
 		static GameObject CopyTree (GameObject src, Transform parent, Dictionary<Object, Object> map)
 		{
-			var go = new GameObject (src.name, false) { tag = src.tag, layer = src.layer, activeSelf_ = src.activeSelf_, isStatic = src.isStatic };
+			// Made as a prefab object (not listed as a root) and then placed: only the copy's top is a root.
+			var go = new GameObject (src.name, true) { isPrefab = false, tag = src.tag, layer = src.layer, activeSelf_ = src.activeSelf_, isStatic = src.isStatic };
 			map [src] = go;
 			Transform t = go.transform, st = src.transform;
 			t.localPos = st.localPos; t.localRot = st.localRot; t.localScl = st.localScl;
