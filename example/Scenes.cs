@@ -7,7 +7,6 @@ public static partial class Scenes
 	// The intro movie and the splash shown under it while the Plugins scene loads.
 	public static void Intro ()
 	{
-		new GameObject ("Main Camera") { tag = "MainCamera" }.AddComponent<Camera> ();
 		GameObject splash = new GameObject ("Splash");
 		splash.AddComponent<Canvas> ();
 		splash.AddComponent<Image> ().sprite = new Sprite { name = "Splash" };
@@ -20,7 +19,6 @@ public static partial class Scenes
 	// The plug-in services, kept for the whole game.
 	public static void Plugins ()
 	{
-		new GameObject ("Main Camera") { tag = "MainCamera" }.AddComponent<Camera> ();
 		new GameObject ("AdsManager").AddComponent<AdsManager> ();
 		new GameObject ("GAManager").AddComponent<GAManager> ();
 	}

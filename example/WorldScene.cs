@@ -38,8 +38,7 @@ public static partial class Scenes
 		Zone ("Crossing", "Untagged", new Vector3 (-45, 0, 50), new Vector3 (4, 6, 12)).AddComponent<HornAlert> ();
 
 		new GameObject ("NPCManager").AddComponent<NPCManager> ();
-		// Enemies and people near the player run their behaviour trees; the tutorial watches the same ground.
-		Zone ("AIActivationZone", "Untagged", Vector3.zero, new Vector3 (120, 40, 120)).AddComponent<InvokeBehaviorTree> ();
+		// The level-0 tutorial watches the ground around the player's start.
 		Zone ("TutorialZone", "Untagged", Vector3.zero, new Vector3 (40, 20, 40)).AddComponent<TutorialDetector> ();
 		GameObject arrow = new GameObject ("HintArrow");
 		arrow.transform.position = new Vector3 (0, 5, -5);
@@ -66,9 +65,13 @@ public static partial class Scenes
 		Inspector (events, "eventCanvasGroup", scoreEvent.AddComponent<CanvasGroup> ());
 		Inspector (events, "eventText", eventText.AddComponent<Text> ());
 
-		// The main camera carries the horn the crossing plays and the underwater bubbles.
+		// The main camera carries the horn the crossing plays, the underwater bubbles and, around it,
+		// the zone where enemies and people run their behaviour trees.
 		GameObject camera = GameObject.FindWithTag ("MainCamera");
 		if (camera == null) return;
+		GameObject zone = Zone ("AIActivationZone", "Untagged", Vector3.zero, new Vector3 (120, 40, 120));
+		zone.transform.SetParent (camera.transform, false);
+		zone.AddComponent<InvokeBehaviorTree> ();
 		AudioSource horn = camera.GetComponent<AudioSource> () ?? camera.AddComponent<AudioSource> ();
 		if (horn.clip == null) {
 			horn.clip = new AudioClip { name = "Horn" };

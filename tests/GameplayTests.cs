@@ -7,11 +7,10 @@ using Xunit;
 // Jobs 6 to 10 through the host's Gameplay scene and the project's prefabs; then the rules they rest on.
 public class GameplayTests
 {
-	// MenuScene runs its first frame, then the level starts as the Play button would start it.
+	// The game starts at MenuScene, then the level starts as the Play button would start it.
 	static string Level (int level, params string[] commands)
 	{
 		Play.Start ();
-		Play.Do ("wait 0.1");
 		UserPrefs.currentLevel = level;
 		Random.InitState (level);
 		Play.Do ("scene Gameplay");
@@ -40,7 +39,8 @@ public class GameplayTests
 		return Ahead ((GameObject)Object.Instantiate (Resources.Load (path)), distance, side);
 	}
 
-	// Job 6: HUD, player, enemies and the spawn sequence by level; the HUD and joystick come back on landing.
+	// Job 6: HUD, player, enemies and the spawn sequence by level (PlayerController: concrete by default, ground
+	// on 4, jump-and-land on 47); the HUD and joystick come back on landing.
 	[Theory]
 	[InlineData (0, 0, 0, "concrete")]
 	[InlineData (4, 1, 2, "ground")]
@@ -48,7 +48,6 @@ public class GameplayTests
 	public void LevelStartSetsUpHudPlayerEnemiesAndSpawnSequence (int level, int playerID, int skin, string spawn)
 	{
 		Play.Start ();
-		Play.Do ("wait 0.1");
 		UserPrefs.currentLevel = level;
 		UserPrefs.playerID = playerID;
 		UserPrefs.currentPlayer = skin;
@@ -68,9 +67,11 @@ public class GameplayTests
 		Assert.Equal (enemies.Count, enemies.Distinct ().Count ());
 		Assert.Equal (0, Hud.GetComponent<CanvasGroup> ().alpha);
 		Assert.Null (GameObject.FindWithTag ("Joystick"));
+		GameObject radar = Camera.main.GetComponent<Radar> ().radarPanel;
 
 		Play.Do ("wait 1.1");
 		Assert.False (Hud.LoadingImage.activeSelf);
+		Assert.False (radar.activeSelf);	// hidden while the player spawns
 		Animator anim = Player.GetComponent<Animator> ();
 		SmoothFollowNew follow = Camera.main.GetComponent<SmoothFollowNew> ();
 		if (spawn == "jump") {
@@ -87,6 +88,7 @@ public class GameplayTests
 		Play.Do ("wait 3");
 		Assert.Equal (1, Hud.GetComponent<CanvasGroup> ().alpha);
 		Assert.NotNull (GameObject.FindWithTag ("Joystick"));
+		Assert.True (radar.activeSelf);
 		Assert.True (anim.IsTriggerSet ("onGround"));
 		Assert.Equal (0f, Player.transform.position.y, 2);
 		Assert.Empty (Debug.exceptions);
@@ -229,6 +231,8 @@ public class GameplayTests
 		Assert.Contains ("screens: RevivePopup", Play.Do ("wait 1", "show"));
 		Assert.Equal (0, Hud.playerHealthBar.fillAmount);
 		Assert.Contains ("screens: LevelFail", Play.Do ("click btn_Cancel", "wait 0.1", "show"));
+		Assert.Contains ("text lbl_PreyCount: 0 / 16", Play.Do ("click btn_Restart", "wait 0.1", "show"));
+		Assert.False (Variables.isLevelFail);
 		Assert.Empty (Debug.exceptions);
 	}
 
@@ -281,7 +285,7 @@ public class GameplayTests
 		Play.Start ();
 		UserPrefs.isSound = false;
 		UserPrefs.isMusic = true;
-		Play.Do ("wait 0.1", "scene Gameplay", "wait 0.1");
+		Play.Do ("scene Gameplay", "wait 0.1");
 		AudioSource[] sources = SoundManager.Instance.GetComponents<AudioSource> ();
 		Assert.False (sources [0].mute);
 		Assert.True (sources.Skip (1).All (s => s.mute));
