@@ -1,8 +1,6 @@
+// Stand-in for the ad service, which is not rebuilt here: calls are logged and no ad is shown.
 using UnityEngine;
 
-/// <summary>
-/// Stand-in for the ad service, which is not rebuilt here: calls are logged and no ad is shown.
-/// </summary>
 public class AdsManager : SingeltonBase<AdsManager> {
 
 	public void DisplayAd () {

@@ -1,8 +1,6 @@
+// Stand-in for the analytics service, which is not rebuilt here: events are only logged.
 using UnityEngine;
 
-/// <summary>
-/// Stand-in for the analytics service, which is not rebuilt here: events are only logged.
-/// </summary>
 public class GAManager : SingeltonBase<GAManager> {
 
 	public void LogDesignEvent (string eventName) {

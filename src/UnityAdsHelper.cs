@@ -1,9 +1,7 @@
+// Stand-in for the Unity Ads service, which is not rebuilt here: calls are logged, no ad is
+// shown, and a rewarded video never grants its reward.
 using UnityEngine;
 
-/// <summary>
-/// Stand-in for the Unity Ads service, which is not rebuilt here: calls are logged, no ad is
-/// shown, and a rewarded video never grants its reward.
-/// </summary>
 public static class UnityAdsHelper {
 
 	public static void ShowAd (string placement) {

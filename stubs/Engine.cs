@@ -375,8 +375,10 @@ namespace UnityEngine
 			Time.deltaTime = dt;
 			Time.frameCount++;
 			// A tap or event the host delivered between frames stands for one handled in the last
-			// frame's Update: what it destroyed is gone before this frame's Starts, as in Unity.
+			// frame's Update: what it destroyed is gone, and a scene it asked for loaded, before this
+			// frame's Starts, as in Unity.
 			RunDestroys ();
+			RunSceneLoad ();
 			RunStarts ();
 			if (dt > 0) {
 				ForEachBehaviour ("FixedUpdate");
@@ -396,13 +398,17 @@ namespace UnityEngine
 			Resume (r => r.waitingOn is WaitForEndOfFrame);
 			Input.EndFrame ();
 			RunDestroys ();
-			if (pendingScene >= 0 && (pendingOp == null || pendingOp.allowSceneActivation)) {
-				int index = pendingScene;
-				AsyncOperation op = pendingOp;
-				pendingScene = -1; pendingOp = null;
-				LoadScene (index);
-				if (op != null) op.done = true;
-			}
+		}
+
+		// A scene asked for during a frame (or by a tap between frames) loads before the next frame.
+		static void RunSceneLoad ()
+		{
+			if (pendingScene < 0 || (pendingOp != null && !pendingOp.allowSceneActivation)) return;
+			int index = pendingScene;
+			AsyncOperation op = pendingOp;
+			pendingScene = -1; pendingOp = null;
+			LoadScene (index);
+			if (op != null) op.done = true;
 		}
 
 		// An animation event: the method reaches every script on the object.

@@ -1,9 +1,7 @@
+// Stand-in for the platform's in-app purchase store: every purchase is answered "not paid";
+// only a test may set AnswerPaid to make it answer paid.
 using UnityEngine;
 
-/// <summary>
-/// Stands in for the platform's in-app purchase store. No payment service exists here, so every
-/// purchase is answered "not paid"; only a test may set AnswerPaid to make it answer paid.
-/// </summary>
 public static class InAppStore {
 
 	// False unless a test sets it.

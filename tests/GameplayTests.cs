@@ -272,10 +272,8 @@ public class GameplayTests
 		Assert.Null (GameObject.FindWithTag ("QuestComplete"));
 		Play.Do ("scene Gameplay", "wait 6");
 		Complete ();
-		Assert.Empty (Debug.exceptions);
-		// Home sets MAINMENU before MenuScene has loaded: for that frame MenuManager.Update looks for a
-		// MenuPlayer the Gameplay scene has not got (reported, not mended).
 		Assert.Contains ("scene: MenuScene  state: MAINMENU", Play.Do ("click btn_Home", "wait 0.1", "show"));
+		Assert.Empty (Debug.exceptions);
 	}
 
 	// EventHandler applies the saved switches: sound off stays off when music is on.
