@@ -8,7 +8,6 @@ using System.Linq;
 namespace UnityEngine
 {
 	public class Texture : Object { }
-	public class Texture2D : Texture { }
 	public class Sprite : Object { }
 	public class AudioClip : Object { public float length = 1; }
 	public class RuntimeAnimatorController : Object { }
@@ -20,7 +19,6 @@ namespace UnityEngine
 	}
 	[AttributeUsage (AttributeTargets.Field)] public class SerializeField : Attribute { }
 	[AttributeUsage (AttributeTargets.Field)] public class HideInInspector : Attribute { }
-	[AttributeUsage (AttributeTargets.Class)] public class RequireComponent : Attribute { public RequireComponent (Type t) { } }
 	public class Mesh : Object { }
 	public class Material : Object
 	{
@@ -28,8 +26,6 @@ namespace UnityEngine
 		public Texture mainTexture;
 		public Material () { }
 		public Material (Material source) { name = source.name; color = source.color; mainTexture = source.mainTexture; }
-		public void SetTexture (string property, Texture t) { mainTexture = t; }
-		public void SetColor (string property, Color c) { color = c; }
 	}
 
 	public class Renderer : Component
@@ -46,15 +42,11 @@ namespace UnityEngine
 	}
 	public class MeshRenderer : Renderer { }
 	public class SkinnedMeshRenderer : Renderer { public Mesh sharedMesh; }
-	public class MeshFilter : Component { public Mesh mesh, sharedMesh; }
-	public class Light : Behaviour { public float intensity = 1; public Color color = Color.white; }
 
 	public struct AnimatorStateInfo
 	{
 		internal string state;
 		public bool IsName (string name) { return state == name || (state != null && state.EndsWith ("." + name)); }
-		public int shortNameHash { get { return Animator.StringToHash (state ?? ""); } }
-		public float normalizedTime;
 	}
 
 	// A parameter store; the current state is the last one played or the last trigger set.
@@ -62,7 +54,6 @@ namespace UnityEngine
 	{
 		public RuntimeAnimatorController runtimeAnimatorController;
 		public float speed = 1;
-		public bool applyRootMotion;
 		string state = "Idle";
 		public string[] states = new string[0];
 		// "State=ScriptType": the StateMachineBehaviour on that state.
@@ -82,14 +73,11 @@ namespace UnityEngine
 		public bool GetBool (string name) { object v; return parameters.TryGetValue (name, out v) && v is bool && (bool)v; }
 		public void SetFloat (string name, float v) { parameters [name] = v; }
 		public float GetFloat (string name) { object v; return parameters.TryGetValue (name, out v) && v is float ? (float)v : 0; }
-		public void SetInteger (string name, int v) { parameters [name] = v; }
-		public int GetInteger (string name) { object v; return parameters.TryGetValue (name, out v) && v is int ? (int)v : 0; }
 		public void SetTrigger (string name) { triggers.Add (name); currentState = name; }
 		public void ResetTrigger (string name) { triggers.Remove (name); }
 		public bool IsTriggerSet (string name) { return triggers.Contains (name); }
 		public void Play (string state) { currentState = state; }
 		public void Play (string state, int layer) { currentState = state; }
-		public void CrossFade (string state, float time) { currentState = state; }
 		public AnimatorStateInfo GetCurrentAnimatorStateInfo (int layer) { return new AnimatorStateInfo { state = currentState }; }
 		public int GetLayerIndex (string name) { return name == "Base Layer" ? 0 : -1; }
 		public bool HasState (int layer, int hash) { return states.Any (s => StringToHash (s) == hash || StringToHash ("Base Layer." + s) == hash); }
@@ -115,7 +103,6 @@ namespace UnityEngine
 		public void Play (bool withChildren) { Play (); if (withChildren) foreach (var p in GetComponentsInChildren<ParticleSystem> ()) if (p != this) p.Play (); }
 		public void Stop () { playing = false; }
 		public void Stop (bool withChildren) { Stop (); if (withChildren) foreach (var p in GetComponentsInChildren<ParticleSystem> ()) p.Stop (); }
-		public void Pause () { playing = false; }
 		public void Clear () { }
 		public bool IsAlive () { return playing; }
 		public bool IsAlive (bool withChildren) { return playing; }
@@ -151,22 +138,15 @@ namespace UnityEngine
 		}
 	}
 
-	public enum CameraClearFlags { Skybox = 1, SolidColor = 2, Depth = 3, Nothing = 4 }
 	public class Camera : Behaviour
 	{
 		public Color backgroundColor = Color.black;
-		public float fieldOfView = 60, depth;
-		public CameraClearFlags clearFlags = CameraClearFlags.Skybox;
+		public float depth;
 		public static Camera main {
 			get {
 				var go = GameObject.FindGameObjectsWithTag ("MainCamera").FirstOrDefault (g => g.GetComponent<Camera> () != null);
 				return go == null ? null : go.GetComponent<Camera> ();
 			}
-		}
-		public Vector3 WorldToScreenPoint (Vector3 p)
-		{
-			Vector3 l = transform.InverseTransformPoint (p);
-			return new Vector3 (Screen.width / 2f + l.x * 50, Screen.height / 2f + l.y * 50, l.z);
 		}
 	}
 
@@ -192,19 +172,15 @@ namespace UnityEngine
 		}
 	}
 
-	public enum RenderMode { ScreenSpaceOverlay, ScreenSpaceCamera, WorldSpace }
 	public class Canvas : Behaviour
 	{
 		public Camera worldCamera;
-		public RenderMode renderMode;
-		public int sortingOrder;
 	}
 	public class CanvasGroup : Component
 	{
 		public float alpha = 1;
 		public bool interactable = true, blocksRaycasts = true;
 	}
-	public class RectTransform : Component { public Vector2 anchoredPosition, sizeDelta; }
 }
 
 namespace UnityEngine.Events
@@ -222,8 +198,6 @@ namespace UnityEngine.Events
 		List<Action> listeners = new List<Action> ();
 		public void AddPersistentCall (Object target, string method, object argument) { persistentCalls.Add (new PersistentCall { target = target, method = method, argument = argument }); }
 		public void AddListener (Action a) { listeners.Add (a); }
-		public void RemoveListener (Action a) { listeners.Remove (a); }
-		public void RemoveAllListeners () { listeners.Clear (); }
 		public void Invoke ()
 		{
 			foreach (var call in persistentCalls.ToArray ())
@@ -236,7 +210,7 @@ namespace UnityEngine.Events
 namespace UnityEngine.UI
 {
 	public class Graphic : Behaviour { public Color color = Color.white; }
-	public class Text : Graphic { public string text = ""; public int fontSize = 14; }
+	public class Text : Graphic { public string text = ""; }
 	public class Image : Graphic
 	{
 		public enum Type { Simple, Sliced, Tiled, Filled }
@@ -245,13 +219,10 @@ namespace UnityEngine.UI
 		float fill = 1;
 		public float fillAmount { get { return fill; } set { fill = Mathf.Clamp01 (value); } }
 	}
-	public class RawImage : Graphic { public Texture texture; }
 	public class Selectable : Behaviour { public bool interactable = true; }
 	public class Button : Selectable
 	{
 		public class ButtonClickedEvent : UnityEngine.Events.UnityEvent { }
 		public ButtonClickedEvent onClick = new ButtonClickedEvent ();
 	}
-	public class Toggle : Selectable { public bool isOn; }
-	public class Slider : Selectable { public float value, minValue, maxValue = 1; }
 }

@@ -29,14 +29,12 @@ namespace UnityEngine
 		public override bool Equals (object o) { return o is Object ? this == (Object)o : o == null && destroyed; }
 		public override int GetHashCode () { return base.GetHashCode (); }
 		public override string ToString () { return name + " (" + GetType ().Name + ")"; }
-		public int GetInstanceID () { return base.GetHashCode (); }
 
 		public static Object Instantiate (Object original) { return Host.Clone (original, null, null); }
 		public static Object Instantiate (Object original, Vector3 position, Quaternion rotation) { return Host.Clone (original, position, rotation); }
 		public static T Instantiate<T> (T original) where T : Object { return (T)Host.Clone (original, null, null); }
 		public static void Destroy (Object obj) { Destroy (obj, 0); }
 		public static void Destroy (Object obj, float t) { if (!IsNull (obj)) Host.ScheduleDestroy (obj, t); }
-		public static void DestroyImmediate (Object obj) { if (!IsNull (obj)) Host.DestroyNow (obj); }
 		public static void DontDestroyOnLoad (Object obj)
 		{
 			GameObject go = obj as GameObject ?? (obj as Component)?.gameObject;
@@ -181,7 +179,6 @@ namespace UnityEngine
 				}
 			}
 		}
-		public bool isActiveAndEnabled { get { return enabled_ && gameObject.activeInHierarchy; } }
 	}
 
 	public class Coroutine : YieldInstruction
@@ -219,7 +216,6 @@ namespace UnityEngine
 		public void InvokeRepeating (string method, float time, float repeatRate) { Host.invokes.Add (new Host.Invocation { target = this, method = method, at = Time.time + time, repeat = repeatRate }); }
 		public void CancelInvoke () { Host.invokes.RemoveAll (i => i.target == this); }
 		public void CancelInvoke (string method) { Host.invokes.RemoveAll (i => i.target == this && i.method == method); }
-		public bool IsInvoking (string method) { return Host.invokes.Any (i => i.target == this && i.method == method); }
 		public static void print (object message) { Debug.Log (message); }
 	}
 
@@ -286,7 +282,6 @@ namespace UnityEngine
 			return new Vector3 (s.x == 0 ? 0 : l.x / s.x, s.y == 0 ? 0 : l.y / s.y, s.z == 0 ? 0 : l.z / s.z);
 		}
 		public Vector3 TransformDirection (Vector3 d) { return rotation * d; }
-		public Vector3 InverseTransformDirection (Vector3 d) { return Quaternion.Inverse (rotation) * d; }
 		public void Translate (Vector3 d) { Translate (d, Space.Self); }
 		public void Translate (float x, float y, float z) { Translate (new Vector3 (x, y, z)); }
 		public void Translate (Vector3 d, Space space) { position += space == Space.Self ? rotation * d : d; }
@@ -298,12 +293,6 @@ namespace UnityEngine
 			rotation = space == Space.Self ? rotation * q : q * rotation;
 		}
 		public void Rotate (Vector3 axis, float angle) { rotation = rotation * Quaternion.AngleAxis (angle, axis); }
-		public void RotateAround (Vector3 point, Vector3 axis, float angle)
-		{
-			Quaternion q = Quaternion.AngleAxis (angle, axis);
-			position = point + q * (position - point);
-			rotation = q * rotation;
-		}
 		public void LookAt (Transform target) { LookAt (target.position); }
 		public void LookAt (Vector3 p) { if ((p - position).sqrMagnitude > 0) rotation = Quaternion.LookRotation (p - position); }
 	}
@@ -677,7 +666,6 @@ namespace UnityEngine
 		public static float fixedDeltaTime { get { return Host.FrameTime; } set { } }
 		public static float timeScale = 1;
 		public static int frameCount { get; internal set; }
-		public static float unscaledDeltaTime { get { return Host.FrameTime; } }
 	}
 
 	public static class Debug
@@ -694,21 +682,18 @@ namespace UnityEngine
 	public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
 	public struct Touch
 	{
-		public int fingerId;
 		public Vector2 position, deltaPosition;
 		public TouchPhase phase;
 	}
 
 	public static class Input
 	{
-		static HashSet<KeyCode> down = new HashSet<KeyCode> (), held = new HashSet<KeyCode> ();
+		static HashSet<KeyCode> down = new HashSet<KeyCode> ();
 		static List<Touch> touchList = new List<Touch> ();
 		public static bool GetKeyDown (KeyCode k) { return down.Contains (k); }
-		public static bool GetKey (KeyCode k) { return held.Contains (k) || down.Contains (k); }
 		public static int touchCount { get { return touchList.Count; } }
 		public static Touch GetTouch (int i) { return touchList [i]; }
 		public static Touch[] touches { get { return touchList.ToArray (); } }
-		public static Vector3 mousePosition { get { return touchList.Count > 0 ? (Vector3)touchList [0].position : Vector3.zero; } }
 
 		// Host side: a key pressed for one frame, and a finger put down, moved and lifted.
 		public static void PressKey (KeyCode k) { down.Add (k); }
@@ -742,7 +727,7 @@ namespace UnityEngine
 				touchList [i] = t;
 			}
 		}
-		internal static void Clear () { down.Clear (); held.Clear (); touchList.Clear (); }
+		internal static void Clear () { down.Clear (); touchList.Clear (); }
 	}
 
 	public static class Screen
@@ -754,7 +739,6 @@ namespace UnityEngine
 	{
 		public static int targetFrameRate = 60;
 		public static int loadedLevel { get { return Host.sceneIndex; } }
-		public static string loadedLevelName { get { return Host.SceneName (Host.sceneIndex); } }
 		public static void LoadLevel (int index) { Host.RequestScene (index, null); }
 		public static void LoadLevel (string name) { Host.RequestScene (Host.SceneIndex (name), null); }
 		public static AsyncOperation LoadLevelAsync (int index) { var op = new AsyncOperation (); Host.RequestScene (index, op); return op; }
@@ -783,8 +767,6 @@ namespace UnityEngine
 		public static int GetInt (string key, int d = 0) { object v; return Data.TryGetValue (key, out v) ? Convert.ToInt32 (v) : d; }
 		public static float GetFloat (string key, float d = 0) { object v; return Data.TryGetValue (key, out v) ? Convert.ToSingle (v) : d; }
 		public static string GetString (string key, string d = "") { object v; return Data.TryGetValue (key, out v) ? Convert.ToString (v) : d; }
-		public static bool HasKey (string key) { return Data.ContainsKey (key); }
-		public static void DeleteKey (string key) { Data.Remove (key); Save (); }
 		public static void DeleteAll () { data = new Dictionary<string, object> (); Save (); }
 		public static void Save () { System.IO.File.WriteAllText (file, Newtonsoft.Json.JsonConvert.SerializeObject (Data)); }
 	}

@@ -41,7 +41,6 @@ namespace UnityEngine
 		public float radius = 0.5f, height = 2;
 		internal override Vector3 LocalSize { get { return new Vector3 (radius * 2, height, radius * 2); } }
 	}
-	public class MeshCollider : Collider { }
 
 	public class Rigidbody : Component
 	{
@@ -64,15 +63,8 @@ namespace UnityEngine
 		}
 		public void AddTorque (Vector3 t) { AddTorque (t, ForceMode.Force); }
 		public void AddTorque (Vector3 t, ForceMode mode) { if (!isKinematic) angularVelocity += mode == ForceMode.Impulse ? t / mass : t * (Time.fixedDeltaTime / mass); }
-		public void AddExplosionForce (float force, Vector3 at, float radius)
-		{
-			Vector3 d = transform.position - at;
-			if (d.magnitude <= radius) AddForce (d.normalized * force * (1 - d.magnitude / radius), ForceMode.Impulse);
-		}
 		public void MovePosition (Vector3 p) { transform.position = p; }
 		public void MoveRotation (Quaternion q) { transform.rotation = q; }
-		public void Sleep () { velocity = angularVelocity = Vector3.zero; }
-		public void WakeUp () { }
 
 		// Moves the body with its velocity; gravity and drag as Unity applies them; lands on solid colliders.
 		internal override void EngineFixedStep (float dt)
@@ -98,16 +90,13 @@ namespace UnityEngine
 		public Vector3 velocity { get; private set; }
 		public bool isGrounded { get; private set; }
 		internal override Vector3 LocalSize { get { return new Vector3 (radius * 2, height, radius * 2); } }
-		public CollisionFlags Move (Vector3 motion)
+		public void Move (Vector3 motion)
 		{
 			transform.position += motion;
 			velocity = Time.deltaTime > 0 ? motion / Time.deltaTime : Vector3.zero;
 			isGrounded = motion.y <= 0 && Physics.Land (this);
-			return isGrounded ? CollisionFlags.Below : CollisionFlags.None;
 		}
-		public bool SimpleMove (Vector3 speed) { Move ((speed + Physics.gravity) * Time.deltaTime); return isGrounded; }
 	}
-	public enum CollisionFlags { None = 0, Sides = 1, Above = 2, Below = 4 }
 
 	// Walks its transform straight to the destination at its speed while enabled.
 	public class NavMeshAgent : Behaviour
@@ -118,11 +107,8 @@ namespace UnityEngine
 		bool hasDest;
 		public Vector3 destination { get { return dest; } set { SetDestination (value); } }
 		public bool SetDestination (Vector3 target) { dest = target; hasDest = true; return true; }
-		public bool hasPath { get { return hasDest; } }
-		public float remainingDistance { get { return hasDest ? Vector3.Distance (transform.position, dest) : 0; } }
 		public void Stop () { isStopped = true; }
 		public void Resume () { isStopped = false; }
-		public void ResetPath () { hasDest = false; }
 		internal override void EngineFrame (float dt)
 		{
 			if (!hasDest || isStopped || !enabled || !gameObject.activeInHierarchy) return;
@@ -194,10 +180,6 @@ namespace UnityEngine
 			}
 			hit = default (RaycastHit);
 			return false;
-		}
-		public static bool Raycast (Vector3 origin, Vector3 direction, out RaycastHit hit, float maxDistance = float.PositiveInfinity)
-		{
-			return SphereCast (origin, 0.05f, direction, out hit, maxDistance);
 		}
 
 		static bool Solid (Collider c) { var rb = c.attachedRigidbody; return !c.isTrigger && (rb == null || rb.isKinematic) && !(c is CharacterController); }
