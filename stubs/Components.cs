@@ -12,7 +12,7 @@ namespace UnityEngine
 	public class AudioClip : Object { public float length = 1; }
 	public class RuntimeAnimatorController : Object { }
 	public class ScriptableObject : Object { }
-	// A script on an animator state; the Animator calls it when that state is entered.
+	// A script on an animator state (no animator state machine runs here).
 	public class StateMachineBehaviour : ScriptableObject
 	{
 		public virtual void OnStateEnter (Animator animator, AnimatorStateInfo stateInfo, int layerIndex) { }
@@ -54,19 +54,8 @@ namespace UnityEngine
 	{
 		public RuntimeAnimatorController runtimeAnimatorController;
 		public float speed = 1;
-		string state = "Idle";
+		public string currentState = "Idle";
 		public string[] states = new string[0];
-		// "State=ScriptType": the StateMachineBehaviour on that state.
-		public string[] stateBehaviours = new string[0];
-		public string currentState {
-			get { return state; }
-			set {
-				state = value;
-				foreach (var entry in stateBehaviours.Where (e => e.StartsWith (value + "=")))
-					((StateMachineBehaviour)Activator.CreateInstance (Resources.FindType (entry.Substring (value.Length + 1), typeof (StateMachineBehaviour))))
-						.OnStateEnter (this, GetCurrentAnimatorStateInfo (0), 0);
-			}
-		}
 		Dictionary<string, object> parameters = new Dictionary<string, object> ();
 		HashSet<string> triggers = new HashSet<string> ();
 		public void SetBool (string name, bool v) { parameters [name] = v; }
