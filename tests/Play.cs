@@ -11,6 +11,7 @@ public static class Play
 		PlayerPrefs.DeleteAll ();
 		UserPrefs.Load ();
 		InAppStore.AnswerPaid = false;
+		UnityEngine.Random.InitState (0);
 		Program.Setup ();
 	}
 
