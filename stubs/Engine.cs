@@ -747,7 +747,8 @@ namespace UnityEngine
 		public static void Quit () { Host.quitRequested = true; Debug.Log ("Application.Quit"); }
 	}
 
-	// Keeps its keys in a JSON file (PLAYERPREFS_FILE, else playerprefs.json in the working folder).
+	// Keeps its keys in a JSON file (PLAYERPREFS_FILE, else playerprefs.json in the working folder), written
+	// on Save.
 	public static class PlayerPrefs
 	{
 		static Dictionary<string, object> data;
@@ -761,11 +762,9 @@ namespace UnityEngine
 				return data;
 			}
 		}
-		public static void SetInt (string key, int v) { Data [key] = (long)v; Save (); }
-		public static void SetFloat (string key, float v) { Data [key] = (double)v; Save (); }
-		public static void SetString (string key, string v) { Data [key] = v; Save (); }
+		public static void SetInt (string key, int v) { Data [key] = (long)v; }
+		public static void SetString (string key, string v) { Data [key] = v; }
 		public static int GetInt (string key, int d = 0) { object v; return Data.TryGetValue (key, out v) ? Convert.ToInt32 (v) : d; }
-		public static float GetFloat (string key, float d = 0) { object v; return Data.TryGetValue (key, out v) ? Convert.ToSingle (v) : d; }
 		public static string GetString (string key, string d = "") { object v; return Data.TryGetValue (key, out v) ? Convert.ToString (v) : d; }
 		public static void DeleteAll () { data = new Dictionary<string, object> (); Save (); }
 		public static void Save () { System.IO.File.WriteAllText (file, Newtonsoft.Json.JsonConvert.SerializeObject (Data)); }
