@@ -41,7 +41,7 @@ namespace UnityEngine
 		public Bounds bounds { get { return new Bounds (transform.position, transform.lossyScale); } }
 	}
 	public class MeshRenderer : Renderer { }
-	public class SkinnedMeshRenderer : Renderer { public Mesh sharedMesh; }
+	public class SkinnedMeshRenderer : Renderer { }
 
 	public struct AnimatorStateInfo
 	{
@@ -116,7 +116,6 @@ namespace UnityEngine
 		public bool isPlaying { get { return playing; } }
 		public void Play () { playing = true; playedFor = 0; if (clip != null) played.Add (clip.name); }
 		public void Stop () { playing = false; }
-		public void Pause () { playing = false; }
 		public void PlayOneShot (AudioClip c) { if (c != null) played.Add (c.name); }
 		public void PlayOneShot (AudioClip c, float volumeScale) { PlayOneShot (c); }
 		internal override void EngineAwake () { if (playOnAwake && clip != null) Play (); }
@@ -130,7 +129,6 @@ namespace UnityEngine
 	public class Camera : Behaviour
 	{
 		public Color backgroundColor = Color.black;
-		public float depth;
 		public static Camera main {
 			get {
 				var go = GameObject.FindGameObjectsWithTag ("MainCamera").FirstOrDefault (g => g.GetComponent<Camera> () != null);

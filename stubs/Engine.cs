@@ -135,11 +135,11 @@ namespace UnityEngine
 					}
 				return null;
 			}
-			return Host.AllObjects (false).FirstOrDefault (g => g.name == name);
+			return Host.AllObjects ().FirstOrDefault (g => g.name == name);
 		}
 		public static GameObject FindWithTag (string tag) { return FindGameObjectWithTag (tag); }
-		public static GameObject FindGameObjectWithTag (string tag) { return Host.AllObjects (false).FirstOrDefault (g => g.tag == tag); }
-		public static GameObject[] FindGameObjectsWithTag (string tag) { return Host.AllObjects (false).Where (g => g.tag == tag).ToArray (); }
+		public static GameObject FindGameObjectWithTag (string tag) { return Host.AllObjects ().FirstOrDefault (g => g.tag == tag); }
+		public static GameObject[] FindGameObjectsWithTag (string tag) { return Host.AllObjects ().Where (g => g.tag == tag).ToArray (); }
 	}
 
 	public class Component : Object
@@ -198,7 +198,6 @@ namespace UnityEngine
 	{
 		internal bool done;
 		public bool allowSceneActivation = true;
-		public bool isDone { get { return done; } }
 		public float progress { get { return done ? 1f : 0.9f; } }
 	}
 
@@ -405,19 +404,20 @@ namespace UnityEngine
 
 		// The scene's top-level objects, for the host to list.
 		public static GameObject[] Roots () { return roots.Where (g => !g.destroyed).ToArray (); }
-		internal static IEnumerable<GameObject> AllObjects (bool includeInactive)
+		// Every active object, parents before children.
+		internal static IEnumerable<GameObject> AllObjects ()
 		{
 			var stack = new Stack<GameObject> (Enumerable.Reverse (roots.ToList ()));
 			while (stack.Count > 0) {
 				var go = stack.Pop ();
-				if (go.destroyed || (!includeInactive && !go.activeSelf_)) continue;
+				if (go.destroyed || !go.activeSelf_) continue;
 				yield return go;
 				for (int i = go.transform.children.Count - 1; i >= 0; i--) stack.Push (go.transform.children [i].gameObject);
 			}
 		}
 		internal static IEnumerable<Component> AllComponents (bool includeDisabled)
 		{
-			foreach (var go in AllObjects (false).ToList ())
+			foreach (var go in AllObjects ().ToList ())
 				foreach (var c in go.components.ToArray ())
 					if (!c.destroyed && (includeDisabled || !(c is Behaviour) || ((Behaviour)c).enabled_))
 						yield return c;
@@ -449,7 +449,7 @@ namespace UnityEngine
 				Debug.LogException (e.InnerException);
 				return null;
 			}
-			if (result is IEnumerator && c is MonoBehaviour && name != "StartCoroutine" && IsMessage (name))
+			if (result is IEnumerator && c is MonoBehaviour && IsMessage (name))
 				StartCoroutine ((MonoBehaviour)c, (IEnumerator)result);
 			return result;
 		}
