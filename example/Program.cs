@@ -1,6 +1,7 @@
 // The host's part of the game: Unity's build settings, the scenes (built in code, the least their scripts
 // need), and the player's input as typed commands read from standard input.
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using UnityEngine;
@@ -13,7 +14,11 @@ public static class Program
 		Setup ();
 		string line;
 		while ((line = Console.ReadLine ()) != null)
-			Console.Write (Execute (line));
+			try {
+				Console.Write (Execute (line));
+			} catch (Exception e) when (e is FormatException || e is ArgumentException || e is IndexOutOfRangeException) {
+				Console.WriteLine ("bad arguments: " + line.Trim ());
+			}
 	}
 
 	// Build settings, then the first scene a player sees.
@@ -39,7 +44,7 @@ public static class Program
 			break;
 		case "click":
 			string name = string.Join (" ", a.Skip (1));
-			Button button = UnityEngine.Object.FindObjectsOfType<Button> ().FirstOrDefault (b => b.name == name && b.enabled && b.gameObject.activeInHierarchy);
+			Button button = ActiveButtons ().FirstOrDefault (b => b.name == name);
 			if (button == null) return "no active button " + name + "\n";
 			button.onClick.Invoke ();
 			Host.Frame ();
@@ -73,6 +78,11 @@ public static class Program
 		return "";
 	}
 
+	static IEnumerable<Button> ActiveButtons ()
+	{
+		return UnityEngine.Object.FindObjectsOfType<Button> ().Where (b => b.enabled && b.gameObject.activeInHierarchy);
+	}
+
 	static float Parse (string s) { return float.Parse (s, System.Globalization.CultureInfo.InvariantCulture); }
 
 	// The finger goes down at the stick's centre, then drags to x, y (-1..1) of its radius.
@@ -94,6 +104,7 @@ public static class Program
 		o.WriteLine ("scene: " + Host.SceneName (Host.sceneIndex) + "  state: " + GameManager.Instance.GetCurrentGameState ());
 		var screens = Host.Roots ().Where (g => g.activeInHierarchy && g.name.EndsWith ("(Clone)") && g.GetComponentInChildren<Canvas> () != null);
 		o.WriteLine ("screens: " + string.Join (", ", screens.Select (g => g.tag)));
+		o.WriteLine ("buttons: " + string.Join (", ", ActiveButtons ().Select (b => b.name).Distinct ()));
 		foreach (Text t in UnityEngine.Object.FindObjectsOfType<Text> ())
 			if (t.enabled && t.text != "") o.WriteLine ("text " + t.name + ": " + t.text);
 		o.WriteLine ("points: " + Variables.points + "  coins: " + UserPrefs.totalCoins + "  gems: " + UserPrefs.totalGems);

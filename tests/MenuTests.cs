@@ -86,7 +86,7 @@ public class MenuTests
 		Assert.True (Host.quitRequested);
 	}
 
-	// Job 2: coins, bars, lock overlay by character, the camera hand-off, Back.
+	// Job 2: coins, bars, lock overlay by character, the camera hand-off, the free-coins video, Back.
 	[Fact]
 	public void PlayerSelectionShowsTheCharacterAndHandsTheCameraOver ()
 	{
@@ -100,6 +100,9 @@ public class MenuTests
 		Assert.Null (selectionCamera.transform.parent);
 		Assert.False (GameObject.Find ("MenuPlayer").GetComponent<MainMenuSeqeunce> ().move);
 		Assert.Null (GameObject.Find ("RightCar"));
+		Play.Do ("click btn_FreeCoins");
+		Assert.Equal (Variables.VideoAdReward.FREE_COINS, Variables.videoAdRewardType);
+		Assert.Equal (120, UserPrefs.totalCoins);
 		Play.Do ("click btn_Back", "wait 0.1");
 		Assert.Equal (GameManager.GameState.MAINMENU, State);
 		Assert.NotNull (Tagged ("MainMenu"));
