@@ -324,7 +324,7 @@ public class NPCDetectionManager : MonoBehaviour
                     RaycastHit hit;
                     // The sound plays on any hit. The brick effect appears only when a Building is
                     // hit.
-                    if (Physics.SphereCast(transform.localPosition, 1, -Vector3.forward, out hit))
+                    if (Physics.SphereCast(transform.position, 1, colls[i].transform.position - transform.position, out hit))
                     {
                         SingeltonBase<SoundManager>.Instance.playOtherSound(10);
                         if (hit.collider.CompareTag("Building"))
@@ -347,6 +347,8 @@ public class NPCDetectionManager : MonoBehaviour
     /// </summary>
     IEnumerator DestroyCar(Collider col)
     {
+        // Read before the caller clears the tag.
+        bool isTrain = col.CompareTag("Train");
         yield return new WaitForSeconds(4f);
         Instantiate(Resources.Load("Effects/Explosion"), col.transform.position, Quaternion.identity);
         for (int i = 0; i < col.gameObject.transform.childCount; i++)
@@ -356,7 +358,7 @@ public class NPCDetectionManager : MonoBehaviour
             if (col.transform.GetChild(i).gameObject.GetComponent<Rigidbody>() == null)
             {
                 col.transform.GetChild(i).gameObject.AddComponent<Rigidbody>();
-                if (!col.CompareTag("Train"))
+                if (!isTrain)
                 {
                     col.transform.GetChild(i).gameObject.AddComponent<BoxCollider>();
                 }
@@ -369,7 +371,7 @@ public class NPCDetectionManager : MonoBehaviour
         }
         for (int i = 0; i < col.gameObject.transform.childCount; i++)
         {
-            if (!col.CompareTag("Train"))
+            if (!isTrain)
             {
                 // Expects each child to carry a BoxCollider, from the first loop or its own.
                 col.transform.GetChild(i).gameObject.GetComponent<BoxCollider>().enabled = false;

@@ -132,9 +132,8 @@ public class NPCSuperVillian : MonoBehaviour {
 
 	public void ReduceHeath(float decrementFactor){
 		health -= decrementFactor;
-		// Runs on every hit after health drops below zero, so points and ragdoll can be triggered
-		// more than once; exactly zero does not count.
-		if(health < 0)
+		// Runs once, on the hit that takes health down to zero or below.
+		if(health <= 0 && health + decrementFactor > 0)
 		{
 			/*Update Points*/
 			points_manager.updateScoreTagBased(transform.tag);

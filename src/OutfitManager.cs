@@ -166,10 +166,13 @@ public class OutfitManager : MonoBehaviour {
     {
         if (currentHat != null)
             currentHat.GetComponent<MeshRenderer>().enabled = false;
-        // Turns off only the parent mesh, so glasses other than 0, whose meshes sit on children,
-        // stay visible.
+        // Glasses other than 0 have their meshes on children, so those are turned off too.
         if (currentGlasses != null)
+        {
             currentGlasses.GetComponent<MeshRenderer>().enabled = false;
+            for (int j = 0; j < currentGlasses.childCount; j++)
+                currentGlasses.GetChild(j).GetComponent<MeshRenderer>().enabled = false;
+        }
     }
 
 	public void meow(){}

@@ -228,7 +228,8 @@ public class Player : MonoBehaviour
 	
 		if(!anim.GetBool("isAttack"))
 		{
-			runningEffectController.playRunEffect();
+			if(moveSpeed == 5)
+				runningEffectController.playRunEffect();
 			
 			if(y>0.01f || y<-0.01f)
 			{

@@ -205,6 +205,8 @@ public class PlayerAttackController : MonoBehaviour
 	/// </summary>
 	IEnumerator DestroyCar(GameObject col)
 	{
+		// Read before the caller clears the tag.
+		bool isTrain = col.CompareTag("Train");
 		yield return new WaitForSeconds(4.0f);
 
 		if(col.GetComponent<Rigidbody>())
@@ -220,7 +222,7 @@ public class PlayerAttackController : MonoBehaviour
 			if(col && col.transform.GetChild(i).gameObject)
 			{
 				col.transform.GetChild(i).gameObject.AddComponent<Rigidbody>();
-				if(!col.CompareTag("Train"))
+				if(!isTrain)
 				{
 					// Trains' children get only a Rigidbody, so the later BoxCollider loop skips
 					// trains.
@@ -241,7 +243,7 @@ public class PlayerAttackController : MonoBehaviour
 		
 		for(int i = 0; i< col.gameObject.transform.childCount;i++)
 		{			
-			if(col && col.transform.GetChild(i).gameObject && !col.CompareTag("Train"))
+			if(col && col.transform.GetChild(i).gameObject && !isTrain)
 			{
 				col.transform.GetChild(i).gameObject.GetComponent<BoxCollider>().enabled = false;
 			}

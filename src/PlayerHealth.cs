@@ -36,10 +36,10 @@ public class PlayerHealth
         
     }
     /// <summary>
-    /// Adds one point per call and stops at a fixed 20, whatever totalhealth was set to.
+    /// Adds one point per call and stops at totalhealth.
     /// </summary>
     public void regenerateHealth(){
-        if(currentHealth < 20){
+        if(currentHealth < totalhealth){
             currentHealth++;
         }
     }

@@ -86,6 +86,12 @@ public class QuestCompleteListener : MonoBehaviour
             GAManager.Instance.LogDesignEvent("MainMenu:Facebook");
             ShowFacebook();
         }
+        else if (name.Equals("btn_Twitter"))
+        {
+            GameManager.Instance.ChangeState(GameManager.SoundState.BUTTONCLICKSOUND);
+            GAManager.Instance.LogDesignEvent("MainMenu:Twitter");
+            ShowTwitter();
+        }
     }
 
     public void PunchLogo()

@@ -53,11 +53,11 @@ public class UnderWater : MonoBehaviour {
             if (!bubbles.isPlaying)
                 bubbles.Play();
 
-            // Keep the default fog and skybox settings.
-            RenderSettings.fog = defaultFog;
-            RenderSettings.fogColor = defaultFogColor;
+            // Underwater fog in the water's colour, and no skybox.
+            RenderSettings.fog = true;
+            RenderSettings.fogColor = Camera.main.backgroundColor;
             RenderSettings.fogDensity = defaultFogDensity;
-            RenderSettings.skybox = defaultSkybox;
+            RenderSettings.skybox = noSkybox;
         }
         else if (!bubbles.isStopped) // Above water.
         {

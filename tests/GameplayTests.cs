@@ -163,6 +163,7 @@ public class GameplayTests
 		GameObject bench = Ahead (Named ("Bench"), 10, -4);
 		GameObject tank = Ahead (Tagged ("Tanks") [0], 12);
 		Ahead (Tagged ("Tanks") [1], 40);
+		Ahead (Named ("Building"), 20, 12);
 		Play.Do ("click btn_Thunder");
 		Assert.False (thunder.enabled);
 		Assert.Equal (0, Hud.speical_attack_bar.fillAmount);
@@ -174,6 +175,7 @@ public class GameplayTests
 		Assert.False (tank.GetComponent<NPCTank> ().enabled);
 		Assert.All (new [] { soldier, bench, tank }, g => Assert.Equal ("Untagged", g.tag));
 		Assert.NotNull (Object.FindObjectsOfType<ParticleSystem> ().FirstOrDefault (p => p.name == "Lightning(Clone)"));
+		Assert.NotNull (Named ("BrickExplosionEffect(Clone)"));
 		Play.Do ("wait 10");
 		Assert.False (thunder.enabled);
 		Play.Do ("wait 4");
@@ -261,6 +263,9 @@ public class GameplayTests
 		Play.Do ("click btn_Facebook");
 		Assert.Contains ("facebook", Host.openedUrls.Last ());
 		Assert.True (UserPrefs.isFbFan);
+		Play.Do ("click btn_Twitter");
+		Assert.Contains ("twitter", Host.openedUrls.Last ());
+		Assert.True (UserPrefs.isTwitterAnnouncer);
 		GameObject before = Player;
 		string restarted = Play.Do ("click btn_Restart", "wait 0.1", "show");
 		Assert.Contains ("scene: Gameplay  state: GAMEPLAY", restarted);

@@ -228,7 +228,12 @@ public class MenuTests
 		Play.Do ("key Escape", "click btn_Cancel", "wait 0.1");
 		Assert.Null (Tagged ("LockedLevelScriptCoinVideo"));
 		Assert.Equal (GameManager.GameState.LEVELSELECTIONMENU, State);
-		Play.Do ("click btn_Level3", "click btn_Skip", "wait 0.1");
+		Play.Do ("click btn_Level3", "click btn_Skip");
+		Assert.Equal (GameManager.GameState.OUTOFCOINS, State);
+		Assert.Equal (1, UserPrefs.unlockLevelsArrays [0]);
+		Assert.Equal (50, UserPrefs.totalCoins);
+		UserPrefs.totalCoins = 200;
+		Play.Do ("key Escape", "click btn_Skip", "wait 0.1");
 		Assert.Equal ("[2,0,0]", PlayerPrefs.GetString ("unlockLevelsArrays"));
 		Assert.Equal (0, UserPrefs.totalCoins);
 		Assert.Null (Tagged ("LockedLevelScriptCoinVideo"));
@@ -251,6 +256,9 @@ public class MenuTests
 		Assert.Equal (2, menus.currentMenu);
 		Assert.Equal (GameManager.GameState.LEVELSELECTIONMENU, State);
 		Assert.Null (Tagged ("PlayerSelectionMenu"));
+		menus.ReloadCurrentMenu ();
+		Play.Do ("wait 0.1");
+		Assert.Single (GameObject.FindGameObjectsWithTag ("LevelSelectionMenu"));
 		menus.SwitchPreviousMenu ();
 		menus.SwitchPreviousMenu ();
 		// At the first entry the index stays 0 and the main menu is spawned once more.
@@ -320,6 +328,10 @@ public class MenuTests
 		outfit.showOutfitOnStart ();
 		Assert.True (Shown (Cat (0), "Hats/Hat1") && Shown (Cat (0), "Glasses/Glasses1"));
 		Assert.Equal ("Hair4", Cat (0).transform.Find ("Hair").GetComponent<MeshRenderer> ().material.name);
+		cat.currGlasses = 1;
+		outfit.showGlasses (0);
+		outfit.hideOutfitNormal ();
+		Assert.False (Shown (Cat (0), "Glasses/Glasses2/LeftLens"));
 		outfit.hideOutfit (0);
 		Assert.False (Shown (Cat (0), "Hats/Hat1") || Shown (Cat (0), "Glasses/Glasses1"));
 		Assert.Equal (-1, cat.currShoes);

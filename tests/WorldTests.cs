@@ -144,15 +144,15 @@ public class WorldTests
 		Assert.Equal (17f, player.GetComponent<HealthController> ().health);
 	}
 
-	// Health at zero is not yet beaten; below zero the villain falls as a ragdoll and every hit
-	// after that scores again. The body goes after 6 s.
+	// The hit that takes health to zero fells the villain as a ragdoll and scores once; later hits
+	// score nothing. The body goes after 6 s.
 	[Fact]
-	public void VillainFallsAsRagdollBelowZeroAndScoresEachHitAfter ()
+	public void VillainFallsAsRagdollAtZeroAndScoresOnce ()
 	{
 		Gameplay (8);
 		Play.Do ("wait 0.1");
 		NPCSuperVillian villain = Object.FindObjectsOfType<NPCSuperVillian> ().First ();
-		villain.ReduceHeath (100);
+		villain.ReduceHeath (99);
 		Assert.True (villain.enabled);
 		villain.ReduceHeath (1);
 		Assert.False (villain.enabled);
@@ -160,7 +160,7 @@ public class WorldTests
 		Assert.False (Kinematic (villain.gameObject, "Pelvis"));
 		Assert.Equal (5, Variables.points);
 		villain.ReduceHeath (1);
-		Assert.Contains ("text lbl_PreyCount: 10 / 18", Play.Do ("show"));
+		Assert.Contains ("text lbl_PreyCount: 5 / 18", Play.Do ("show"));
 		Play.Do ("wait 6");
 		Assert.True (villain == null);
 	}
@@ -357,9 +357,11 @@ public class WorldTests
 		player.transform.position = new Vector3 (0, -20, 0);
 		Play.Do ("wait 2");
 		Assert.True (bubbles.isPlaying);
+		Assert.True (RenderSettings.fog && RenderSettings.skybox == null);
 		player.transform.position = Vector3.zero;
 		Play.Do ("wait 2");
 		Assert.False (bubbles.isPlaying);
+		Assert.False (RenderSettings.fog);
 	}
 
 	// The balloon bobs down and up until the player's detection sphere leaves it, then rests.
