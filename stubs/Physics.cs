@@ -170,7 +170,7 @@ namespace UnityEngine
 			direction = direction.normalized;
 			float max = Math.Min (maxDistance, 1000), stepLength = Math.Max (0.1f, radius * 0.5f);
 			// As in Unity, triggers are hit and colliders the sphere overlaps at the start are not.
-			var all = Live ().Where (c => (c.bounds.ClosestPoint (origin) - origin).magnitude > radius).ToArray ();
+			var all = Live ().Except (OverlapSphere (origin, radius)).ToArray ();
 			for (float d = 0; d <= max; d += stepLength) {
 				Vector3 p = origin + direction * d;
 				foreach (var c in all)
