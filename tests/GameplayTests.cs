@@ -39,7 +39,7 @@ public class GameplayTests
 		return Ahead ((GameObject)Object.Instantiate (Resources.Load (path)), distance, side);
 	}
 
-	// Job 6: HUD, player, enemies and the spawn sequence by level (PlayerController: concrete by default, ground
+	// HUD, player, enemies and the spawn sequence by level (PlayerController: concrete by default, ground
 	// on 4, jump-and-land on 47); the HUD and joystick come back on landing.
 	[Theory]
 	[InlineData (0, 0, 0, "concrete")]
@@ -94,7 +94,7 @@ public class GameplayTests
 		Assert.Empty (Debug.exceptions);
 	}
 
-	// Job 7: the stick's three speed bands, turning, release; the camera follows; the level-0 popups.
+	// The stick's three speed bands, turning, release; the camera follows; the level-0 popups.
 	[Fact]
 	public void StickMovesAndTurnsThePlayerAndTheCameraFollows ()
 	{
@@ -131,7 +131,7 @@ public class GameplayTests
 		Assert.Empty (Debug.exceptions);
 	}
 
-	// Job 8: the attack button and its KillEnemy event kill the prey in front; at the target the level completes.
+	// The attack button and its KillEnemy event kill the prey in front; at the target the level completes.
 	[Fact]
 	public void KillingThePreyReachesTheTargetAndCompletesTheLevel ()
 	{
@@ -153,7 +153,7 @@ public class GameplayTests
 		Assert.Empty (Debug.exceptions);
 	}
 
-	// Job 8: stomp, grab and the player's fireball reach enemies, props and vehicles and score once each.
+	// Stomp, grab and the player's fireball reach enemies, props and vehicles and score once each.
 	[Fact]
 	public void StompGrabAndFireballScore ()
 	{
@@ -203,7 +203,7 @@ public class GameplayTests
 		Assert.Empty (Debug.exceptions);
 	}
 
-	// Job 9: rockets and a villain's blow hurt the player; at the end the revive popup, then the fail screen.
+	// Rockets and a villain's blow hurt the player; at the end the revive popup, then the fail screen.
 	[Fact]
 	public void DamageBlinksAndRunsOutIntoTheReviveAndFailScreens ()
 	{
@@ -246,7 +246,7 @@ public class GameplayTests
 		Assert.NotNull (GameObject.FindWithTag ("QuestComplete"));
 	}
 
-	// Job 10: pause by button and Escape, resume; QuestComplete's Facebook, Resume, Restart and Home.
+	// Pause by button and Escape, resume; QuestComplete's Facebook, Resume, Restart and Home.
 	[Fact]
 	public void PauseAndQuestCompleteButtons ()
 	{

@@ -12,7 +12,7 @@ public class MenuTests
 	static GameObject Cat (int i) { return GameObject.Find ("MenuMermaids").transform.GetChild (i).gameObject; }
 	static bool Shown (GameObject cat, string path) { return cat.transform.Find (path).GetComponent<MeshRenderer> ().enabled; }
 
-	// Job 1: MenuScene opens the main menu; Play fades over to the player selection screen.
+	// MenuScene opens the main menu; Play fades over to the player selection screen.
 	[Fact]
 	public void MainMenuOpensAndPlayGoesToPlayerSelection ()
 	{
@@ -86,7 +86,7 @@ public class MenuTests
 		Assert.True (Host.quitRequested);
 	}
 
-	// Job 2: coins, bars, lock overlay by character, the camera hand-off, the free-coins video, Back.
+	// Coins, bars, lock overlay by character, the camera hand-off, the free-coins video, Back.
 	[Fact]
 	public void PlayerSelectionShowsTheCharacterAndHandsTheCameraOver ()
 	{
@@ -128,7 +128,7 @@ public class MenuTests
 		Assert.Null (Tagged ("PlayerSelectionMenu"));
 	}
 
-	// Job 3: the toggles dress all three cats, hide the previous item, save, and the outfit returns.
+	// The toggles dress all three cats, hide the previous item, save, and the outfit returns.
 	[Fact]
 	public void OutfitTogglesDressTheCatsAndTheOutfitReturnsAfterARestart ()
 	{
@@ -156,7 +156,7 @@ public class MenuTests
 		Assert.Empty (Debug.exceptions);
 	}
 
-	// Job 4: packages are asked of the store, which answers not paid; Remove ads is saved; Back returns.
+	// Packages are asked of the store, which answers not paid; Remove ads is saved; Back returns.
 	[Fact]
 	public void StoreCreditsNothingUnpaidSavesRemoveAdsAndGoesBack ()
 	{
@@ -194,7 +194,7 @@ public class MenuTests
 		Assert.Equal (GameManager.GameState.PLAYERSELECTIONMENU, State);
 	}
 
-	// Job 5: an unlocked level goes through Loading to Gameplay at that level.
+	// An unlocked level goes through Loading to Gameplay at that level.
 	[Fact]
 	public void UnlockedLevelLoadsGameplayAtThatLevel ()
 	{

@@ -27,7 +27,7 @@ public class WorldTests
 
 	static bool Kinematic (GameObject body, string part) { return body.transform.Find (part).GetComponent<Rigidbody> ().isKinematic; }
 
-	// Job 11: a tank near the player chases it, knocks a bench out of its way and fires a rocket
+	// A tank near the player chases it, knocks a bench out of its way and fires a rocket
 	// that hurts the player.
 	[Fact]
 	public void TankChasesKnocksABenchAndItsRocketHurtsThePlayer ()
@@ -43,7 +43,7 @@ public class WorldTests
 		Assert.Contains ("health bar: 0.90", Play.Do ("wait 1", "show"));
 	}
 
-	// Job 12: a building the player stays in shakes and loses health, gives debris below 8, then
+	// A building the player stays in shakes and loses health, gives debris below 8, then
 	// explodes, sinks and is removed.
 	[Fact]
 	public void BuildingShakesLosesHealthGivesDebrisAndFalls ()
@@ -68,7 +68,7 @@ public class WorldTests
 		Assert.True (building == null);
 	}
 
-	// Job 13: the intro plays the movie, shows the splash and goes on to the Plugins scene.
+	// The intro plays the movie, shows the splash and goes on to the Plugins scene.
 	[Fact]
 	public void IntroPlaysTheMovieThenActivatesPlugins ()
 	{
