@@ -88,9 +88,9 @@ public class CarMove : MonoBehaviour
         {
             carObject = this.gameObject;
             carTransform = carObject.transform;
-            playerObject = (GameObject)collide.gameObject;
+            playerObject = collide.gameObject;
             playerTransform = playerObject.transform;
-            carEffectObject = (GameObject)Instantiate(carEffect);
+            carEffectObject = Instantiate(carEffect);
             carEffectObject.transform.position = carObject.transform.position;
             carEffectObject.transform.parent = carObject.transform;
 

@@ -11,8 +11,8 @@ public class IdleTransformation : MonoBehaviour {
 		objectTransform = transform;
 		// Moves 5 units over 5 seconds, but the opposite move starts after 2.9 s, before the tween
 		// ends.
-		verticalDisplacement = (float)5.0;
-		displacementTime = (float)5.0;
+		verticalDisplacement = 5f;
+		displacementTime = 5f;
 		isActive = false;
 		moveDown ();
 	}
@@ -23,7 +23,7 @@ public class IdleTransformation : MonoBehaviour {
 		iTween.MoveTo(gameObject, new Vector3(objectTransform.position.x,objectTransform.position.y - verticalDisplacement,objectTransform.position.z), displacementTime);
 		
 		// moveDown and moveUP schedule each other, so the bobbing loops until CancelInvoke.
-		Invoke ("moveUP", (float)2.9);
+		Invoke ("moveUP", 2.9f);
 
 	}
 
@@ -31,7 +31,7 @@ public class IdleTransformation : MonoBehaviour {
 	{
 		iTween.MoveTo(gameObject, new Vector3(objectTransform.position.x,objectTransform.position.y + verticalDisplacement,objectTransform.position.z), displacementTime);
 
-		Invoke ("moveDown", (float)2.9);
+		Invoke ("moveDown", 2.9f);
 	}
 
 	void OnTriggerEnter(Collider obj)

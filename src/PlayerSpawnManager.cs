@@ -23,12 +23,11 @@ public class PlayerSpawnManager : MonoBehaviour {
 	/// </summary>
 	void SpawnPlayer(){
 		
-		string clone = "(Clone)";
 		// UserPrefs.playerID must be a valid index into playerPrefab, and UserPrefs.currentPlayer
 		// a valid index into skins and frill.
 		string playerPrefabName = playerPrefab [UserPrefs.playerID].name;
 		
-		GameObject playerObj = (GameObject)Instantiate(playerPrefab[UserPrefs.playerID]);
+		GameObject playerObj = Instantiate(playerPrefab[UserPrefs.playerID]);
 		// Renaming drops Unity's "(Clone)" suffix.
 		playerObj.name = playerPrefabName;
 
