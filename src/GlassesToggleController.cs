@@ -35,9 +35,8 @@ public class GlassesToggleController : MonoBehaviour {
 	public void onToggleClicked (int currGlasses)
 	{
 		preGlasses = UserPrefs.catData[UserPrefs.playerID].currGlasses;
-		// Fixed at 3 entries, so cats and catData need at least three. The selected player's old
-		// glasses are hidden on all three before the new ones show.
-		for (int i = 0; i < 3; i++) {
+		// The selected player's old glasses are hidden on every cat before the new ones show.
+		for (int i = 0; i < Variables.totalCats; i++) {
 			UserPrefs.catData[i].currGlasses = currGlasses;
 			cats [i].GetComponent<CuteCatOutfitController> ().hideGlasses (preGlasses);
 			cats [i].GetComponent<CuteCatOutfitController> ().showGlasses (i);

@@ -35,9 +35,9 @@ public class HairToggleController : MonoBehaviour {
 	public void onToggleClicked ( int currHair)
 	{
 		preHair = UserPrefs.catData[UserPrefs.playerID].currShoes;
-		// Writes the same hair index to the first three characters, so cats and catData need at
-		// least three entries. showHair(i) then shows character i's updated choice.
-		for (int i = 0; i < 3; i++) {
+		// Writes the same hair index to every character. showHair(i) then shows character i's
+		// updated choice.
+		for (int i = 0; i < Variables.totalCats; i++) {
 			UserPrefs.catData[i].currShoes = currHair;
 			cats [i].GetComponent<CuteCatOutfitController> ().showHair (i);
 
