@@ -12,7 +12,7 @@ using UnityEngine.SceneManagement;
 
 public class PlayerTextureChanger : MonoBehaviour 
 {
-    //local declara-bles
+    // local variables
     private Material[] playerMaterials;
 
     public Material[] body_materials;
