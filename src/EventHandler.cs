@@ -465,10 +465,10 @@ public class EventHandler : MonoBehaviour
             tanks.GetComponent<NPCTank>().enabled = false;
         }
         npc_super_villian = GameObject.FindGameObjectsWithTag("SuperVillian");
-        foreach (GameObject tanks in npc_super_villian)
+        foreach (GameObject superVillian in npc_super_villian)
         {
-            tanks.GetComponent<Animator>().enabled = false;
-            tanks.GetComponent<NPCSuperVillian>().enabled = false;
+            superVillian.GetComponent<Animator>().enabled = false;
+            superVillian.GetComponent<NPCSuperVillian>().enabled = false;
 
         }
         enemy = GameObject.FindGameObjectsWithTag("Enemy");

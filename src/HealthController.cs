@@ -60,8 +60,8 @@ public class HealthController : MonoBehaviour {
 			
 			if(collision.gameObject.name.Contains("Laser") )
 			{
-				var clone1 = (GameObject)Instantiate(Resources.Load("Effects/Sparks"),collision.transform.position,Quaternion.identity);
-				Destroy(clone1,2);
+				var sparks = (GameObject)Instantiate(Resources.Load("Effects/Sparks"),collision.transform.position,Quaternion.identity);
+				Destroy(sparks,2);
 			}
 			if(collision.gameObject.name.Contains("Alien-Bullet"))
 			{
@@ -179,8 +179,8 @@ public class HealthController : MonoBehaviour {
 			} else {
 				Death();
 			}
-			var clone = (GameObject)Instantiate(Resources.Load("Effects/Sparks"),transform.position,Quaternion.identity);
-			Destroy(clone,2);
+			var sparks = (GameObject)Instantiate(Resources.Load("Effects/Sparks"),transform.position,Quaternion.identity);
+			Destroy(sparks,2);
 			eh.UpdateHealth(health,maxHealth);
 			Destroy(collide.gameObject);
 			
@@ -190,38 +190,38 @@ public class HealthController : MonoBehaviour {
 
 	public void ReducePlayerHealth()
 	{
-        float initialHealth = 0;
+        float damage = 0;
 
         // Damage by level: below 4 is 3, 4–8 is 6, 9–18 is 3, 19–28 is 5, 29–38 is 6, and 39 and
         // up is 8. It reports to the enemy health bar.
         if (UserPrefs.currentLevel < 4)
         {
-            initialHealth = 3;
+            damage = 3;
         } 
         else if (UserPrefs.currentLevel < 9)
         {
-            initialHealth = 6;
+            damage = 6;
         }
         else if (UserPrefs.currentLevel < 19)
         {
-            initialHealth = 3;
+            damage = 3;
         }
         else if (UserPrefs.currentLevel < 29)
         {
-            initialHealth = 5;
+            damage = 5;
         }
         else if (UserPrefs.currentLevel < 39)
         {
-            initialHealth = 6;
+            damage = 6;
         }
         else
         {
-            initialHealth = 8;
+            damage = 8;
         }
 
         if (health > 0)
         {
-            health -= initialHealth;
+            health -= damage;
         }
         else
         {

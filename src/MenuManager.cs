@@ -361,11 +361,11 @@ public class MenuManager : SingeltonBase<MenuManager> {
 	/// </summary>
 	public void BackButtonHandling () {
 		
-		GameObject temp;
+		GameObject popup;
 
-		temp = GameObject.FindWithTag("LevelThankyou");
-		if (temp != null){
-			Destroy(temp);
+		popup = GameObject.FindWithTag("LevelThankyou");
+		if (popup != null){
+			Destroy(popup);
 		}
 		if (GameObject.FindWithTag("NoMoreAds")) {
 			Destroy(GameObject.FindWithTag("NoMoreAds"));
@@ -375,16 +375,16 @@ public class MenuManager : SingeltonBase<MenuManager> {
 				break;
 
 			case GameManager.GameState.LEVELSETTINGS:
-				temp = GameObject.FindWithTag("LevelSettings");
-				if (temp != null){
-					Destroy(temp);
+				popup = GameObject.FindWithTag("LevelSettings");
+				if (popup != null){
+					Destroy(popup);
 					GameManager.Instance.ChangeState(GameManager.Instance.GetPreviousGameState());
 				}
 				break;
 			case GameManager.GameState.OUTOFCOINS:
-				temp = GameObject.FindWithTag("LevelOutOfCoins");
-				if (temp != null){
-					Destroy(temp);
+				popup = GameObject.FindWithTag("LevelOutOfCoins");
+				if (popup != null){
+					Destroy(popup);
 					GameManager.Instance.ChangeState(GameManager.SoundState.BUTTONCLICKSOUND);
 					GameManager.Instance.ChangeState(GameManager.GameState.MAINMENU);
 				}

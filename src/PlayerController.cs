@@ -28,7 +28,7 @@ public class PlayerController : Player {
 	private bool isSkid;
 	private bool isHit;
 	public int noOfHits;
-	private bool tempUpdate;
+	private bool isSpawning;
 	private GameObject Joystick;
 	private bool isConcrete;
 	private bool isCollided;
@@ -77,7 +77,7 @@ public class PlayerController : Player {
 		playerRigidbody = GetComponent<Rigidbody>();
 		Joystick = GameObject.FindWithTag ("Joystick");
 		isConcrete = false;
-		tempUpdate = true;
+		isSpawning = true;
 		isJump = false;
 		noOfHits = 0;
 		isCollided = false;
@@ -115,7 +115,7 @@ public class PlayerController : Player {
 		
 		GameObject.FindWithTag ("MainCamera").GetComponent<Radar> ().ToggleRadar (true);
 		
-		// tempUpdate stays true until ResetUpdate, so Update does nothing while the spawn plays.
+		// isSpawning stays true until ResetUpdate, so Update does nothing while the spawn plays.
 		StartCoroutine(SpawnStrategy());
 
 	
@@ -318,7 +318,7 @@ public class PlayerController : Player {
 	
 	/// <summary>
 	/// Runs on every ground contact, not only the first. It shows the HUD, plays the crack effects
-	/// for a jump spawn, re-enables the joystick and clears tempUpdate so Update starts moving the
+	/// for a jump spawn, re-enables the joystick and clears isSpawning so Update starts moving the
 	/// player.
 	/// </summary>
 	private void ResetUpdate(){
@@ -347,7 +347,7 @@ public class PlayerController : Player {
 		}
 		Joystick.SetActive (true);
 		GameObject.FindWithTag ("MainCamera").GetComponent<Radar> ().ToggleRadar (false);
-		tempUpdate = false;
+		isSpawning = false;
 
 		InitializeJoystick ();
 	}
@@ -387,7 +387,7 @@ public class PlayerController : Player {
 
 		// Update does nothing during the spawn sequence or during the hit reaction. isHit is
 		// cleared by ResetHitState 1 s after the fifth hit.
-		if (tempUpdate) {
+		if (isSpawning) {
 			return;
 		}
 

@@ -60,9 +60,9 @@ public class PlayerSelectionListener : MonoBehaviour {
 		// so sprite lookups always have a source.
 		if (GameObject.FindWithTag("Referrer") == null)
 		{
-			GameObject obj = (GameObject) Instantiate(Resources.Load("Referrer"));
+			GameObject referrerInstance = (GameObject) Instantiate(Resources.Load("Referrer"));
 			
-			references = obj.GetComponent<ReferenceScript>();
+			references = referrerInstance.GetComponent<ReferenceScript>();
 		}
 		else {
 			
@@ -147,15 +147,15 @@ public class PlayerSelectionListener : MonoBehaviour {
 		// Resets all ten bars of each panel to the disabled sprite. The children must be named _1
 		// to _10, or Find returns null and the access throws.
 		for (int i=1;i<=10;i++) {
-			GameObject  temp = attackBarPanel.transform.Find("WolfAttackbar_"+i.ToString()).gameObject;
-			temp.GetComponent<Image>().sprite = references.GetSprite("disable");
+			GameObject  bar = attackBarPanel.transform.Find("WolfAttackbar_"+i.ToString()).gameObject;
+			bar.GetComponent<Image>().sprite = references.GetSprite("disable");
 		}
 
 		
 		
 		for (int i=1;i<=10;i++) {
-			GameObject  temp = healthBarPanel.transform.Find("WolfHealthbar_"+i.ToString()).gameObject;
-			temp.GetComponent<Image>().sprite = references.GetSprite("disable");
+			GameObject  bar = healthBarPanel.transform.Find("WolfHealthbar_"+i.ToString()).gameObject;
+			bar.GetComponent<Image>().sprite = references.GetSprite("disable");
 		}
 
 		

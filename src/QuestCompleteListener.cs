@@ -26,34 +26,34 @@ public class QuestCompleteListener : MonoBehaviour
         // it, the Everyplay button is hidden instead.
         if (gameObject.name.Equals("btn_Facebook") && UserPrefs.canRecord)
         {
-            CanvasGroup temp_cg1 = gameObject.GetComponent<CanvasGroup>();
-            temp_cg1.alpha = 0;
-            temp_cg1.interactable = false;
-            temp_cg1.blocksRaycasts = false;
+            CanvasGroup canvasGroup = gameObject.GetComponent<CanvasGroup>();
+            canvasGroup.alpha = 0;
+            canvasGroup.interactable = false;
+            canvasGroup.blocksRaycasts = false;
         }
         if (gameObject.name.Equals("btn_Twitter"))
         {
             if (UserPrefs.canRecord)
             {
-                CanvasGroup temp_cg1 = gameObject.GetComponent<CanvasGroup>();
-                temp_cg1.alpha = 0;
-                temp_cg1.interactable = false;
-                temp_cg1.blocksRaycasts = false;
+                CanvasGroup canvasGroup = gameObject.GetComponent<CanvasGroup>();
+                canvasGroup.alpha = 0;
+                canvasGroup.interactable = false;
+                canvasGroup.blocksRaycasts = false;
             }
             // The share badge stays visible only until the Twitter-share gem has been awarded.
             if (!UserPrefs.gemAwardedOnTwitterShare)
             {
-                GameObject temp = GameObject.Find("img_Share");
-                temp.GetComponent<CanvasGroup>().alpha = 1;
+                GameObject shareImage = GameObject.Find("img_Share");
+                shareImage.GetComponent<CanvasGroup>().alpha = 1;
 
             }
         }
         if (gameObject.name.Equals("btn_Everyplay") && !UserPrefs.canRecord)
         {
-            CanvasGroup temp_cg1 = gameObject.GetComponent<CanvasGroup>();
-            temp_cg1.alpha = 0;
-            temp_cg1.interactable = false;
-            temp_cg1.blocksRaycasts = false;
+            CanvasGroup canvasGroup = gameObject.GetComponent<CanvasGroup>();
+            canvasGroup.alpha = 0;
+            canvasGroup.interactable = false;
+            canvasGroup.blocksRaycasts = false;
         }
 	}
 

@@ -68,12 +68,12 @@ public class RagdollTest : MonoBehaviour {
 	}
 
 	private void IgnoreCollisionsWithPlayer(Collider playerCollider){
-		Rigidbody[] rb = GetComponentsInChildren<Rigidbody> ();
+		Rigidbody[] bodies = GetComponentsInChildren<Rigidbody> ();
 
-		for (int i = 0; i < rb.Length; i ++) {
+		for (int i = 0; i < bodies.Length; i ++) {
 
 			// Each child rigidbody needs a Collider on the same object for this call.
-			Physics.IgnoreCollision(rb [i].GetComponent<Collider>(),playerCollider);
+			Physics.IgnoreCollision(bodies [i].GetComponent<Collider>(),playerCollider);
 		}
 
 	}

@@ -9,11 +9,11 @@ public class TutorialDetector : MonoBehaviour
 {
     private  Image AttackButtonImage;
 
-    Text t;
-    int i;
+    Text attackNowText;
+    int hintShownCount;
     private void Awake()
     {
-        i = 0;
+        hintShownCount = 0;
         // Radar stays off for the first 3 seconds.
         FindObjectOfType<Radar>().enabled = false;
         Invoke("EnableRadar",3f);
@@ -22,7 +22,7 @@ public class TutorialDetector : MonoBehaviour
             // These objects are looked up only on level 0; OnTriggerEnter checks the level before
             // using them.
             AttackButtonImage = GameObject.Find("AttackNowImage").GetComponent<Image>();
-            t = GameObject.Find("AttackNowText").GetComponent<Text>();
+            attackNowText = GameObject.Find("AttackNowText").GetComponent<Text>();
         }
 
     }
@@ -32,14 +32,14 @@ public class TutorialDetector : MonoBehaviour
     }
     private void OnTriggerEnter(Collider collide)
     {
-        if (UserPrefs.currentLevel == 0&&i==0)
+        if (UserPrefs.currentLevel == 0&&hintShownCount==0)
         {
             if (collide.gameObject.CompareTag("Enemy") || collide.gameObject.CompareTag("Animal"))
             {
                 // Counting past zero makes the hint fire only once for the life of this component.
-                i += 1;
+                hintShownCount += 1;
                 AttackButtonImage.enabled = true;
-                 t.enabled = true;
+                 attackNowText.enabled = true;
                 Invoke("DisableNow", 1f);
             }
         }
@@ -47,6 +47,6 @@ public class TutorialDetector : MonoBehaviour
     void DisableNow()
     {
         AttackButtonImage.enabled = false;
-           t.enabled = false;
+           attackNowText.enabled = false;
     }
 }
